@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.ComponentModel;
 using System.Windows.Forms;
+using System.IO;
 
 namespace XConfigurator
 {
@@ -25,8 +26,8 @@ namespace XConfigurator
 			populateBusyLedCombo();
 
 			// config.xml is read from the folder holding the executable, not the working
-			// directory. The path is cut at the last backslash.
-			string appPath = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(@"\"));
+			// directory. The path is cut at the last directory separator.
+			string appPath = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
 			tbXboxIP.Text			= readXml(appPath + "\\config.xml", "/config/xboxip");
 			tbXboxUserName.Text		= readXml(appPath + "\\config.xml", "/config/xboxuser");
 			tbXboxPassword.Text		= readXml(appPath + "\\config.xml", "/config/xboxpass");
@@ -190,11 +191,11 @@ namespace XConfigurator
 
 				try
 				{
-					// Only the 13 characters after the last backslash are compared, the length of
+					// Only the 13 characters after the last directory separator are compared, the length of
 					// "avalaunch.xml". A shorter name makes Substring throw, and the catch below
 					// reports it as an invalid name. Case is ignored by the ToUpper check that
 					// follows.
-					tmp = tmp.Substring(tmp.LastIndexOf(@"\")+1,13);
+					tmp = tmp.Substring(tmp.LastIndexOf(Path.DirectorySeparatorChar)+1,13);
 				}
 				catch
 				{
@@ -228,7 +229,7 @@ namespace XConfigurator
 				{
 					// This uses the same 13-character name rule as getFileName, so a save can only
 					// target a file the open dialog would also accept.
-					tmp = tmp.Substring(tmp.LastIndexOf(@"\")+1,13);
+					tmp = tmp.Substring(tmp.LastIndexOf(Path.DirectorySeparatorChar)+1,13);
 				}
 				catch
 				{

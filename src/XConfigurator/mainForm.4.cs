@@ -290,7 +290,7 @@ namespace XConfigurator
 				ftpc.Close();
 				// The download lands beside the executable, so the file read next is always
 				// avalaunch.xml there, whatever name tbXboxFileName holds.
-				string currDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\"));
+				string currDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
 				avaConf.Read(currDir + "\\avalaunch.xml");
 				populateLabels(); 
 				
@@ -335,7 +335,7 @@ namespace XConfigurator
 			{
 				// The local copy is written first and then uploaded under the same path, so a
 				// failed upload still leaves avalaunch.xml beside the executable overwritten.
-				string currDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\"));
+				string currDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
 				avaConf.write(currDir+"\\avalaunch.xml");
 				FtpClient ftpc = new FtpClient();
 				ftpc.Server = this.tbXboxIP.Text;
@@ -367,7 +367,7 @@ namespace XConfigurator
 
 		private void btReload_Click(object sender, System.EventArgs e)
 		{
-			string currDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\"));
+			string currDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
 			// Each field reopens and parses config.xml; a missing file or node throws out of this
 			// handler.
 			tbXboxIP.Text = readXml(currDir + "\\config.xml","/config/xboxip");
@@ -432,7 +432,7 @@ namespace XConfigurator
 
 		private void btSave_Click(object sender, System.EventArgs e)
 		{
-			string currDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\"));
+			string currDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
 			// Overwrites config.xml beside the executable; a null encoding makes the writer use
 			// UTF-8.
 			System.Xml.XmlTextWriter myXmlTextWriter = new System.Xml.XmlTextWriter (currDir+"\\config.xml",null);
@@ -483,7 +483,7 @@ namespace XConfigurator
 		{
 			try
 			{
-				string currDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\"));
+				string currDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
 				fileName = currDir + "\\template.xml";
 				avaConf.Read(fileName);
 				populateLabels();
@@ -528,7 +528,7 @@ namespace XConfigurator
 
 		private void saveToTemplate()
 		{
-			string currDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\"));
+			string currDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
 			// Saving to the template also switches the current fileName to template.xml.
 			fileName = currDir + "\\template.xml";
 			avaConf.write(fileName);

@@ -233,25 +233,20 @@ namespace Avalaunch
 						reader.ReadStartElement( "list" );
 						reader.MoveToContent();
 						// scanlevel must be read while the reader still sits on the path start
-						// tag, because ReadStartElement moves past it. A missing attribute gives
+						// tag, because ReadElementString moves past it. A missing attribute gives
 						// null, which _ConvertorInt turns into 0.
 						s[1] = reader.GetAttribute( "scanlevel" );
-						reader.ReadStartElement( "path" );
-						reader.MoveToContent();
 						// Indented output puts line breaks and tabs around text content, so tabs,
 						// CR, LF and spaces are trimmed from both ends. For example
 						// "\n\t\t\tE:\\Games\n\t\t" becomes "E:\\Games".
-						s[2] = reader.ReadString().Trim( newlines.ToCharArray() );
-						// Consumes the first path's end tag so MoveToContent lands on the second
-						// path element. A path with child elements instead of plain text would
-						// make ReadEndElement throw.
-						reader.ReadEndElement();
+						// ReadElementString also reads an empty path, which write emits as
+						// "<path scanlevel="0" />", and consumes the first path's end tag so
+						// MoveToContent lands on the second path element. A path with child
+						// elements instead of plain text would make it throw.
+						s[2] = reader.ReadElementString( "path" ).Trim( newlines.ToCharArray() );
 						reader.MoveToContent();
 						s[3] = reader.GetAttribute( "scanlevel" );
-						reader.ReadStartElement( "path" );
-						reader.MoveToContent();
-						s[4] = reader.ReadString().Trim( newlines.ToCharArray() );
-						reader.ReadEndElement();
+						s[4] = reader.ReadElementString( "path" ).Trim( newlines.ToCharArray() );
 
 						reader.Close();
 						return s;

@@ -103,8 +103,8 @@ namespace XConfigurator
 			dsSource.Tables["table"].Columns.Add("value");
 		
 			arrSource[0] = "xb-ftp Style";
-			// The stored value is the Avalaunch.keyboardType member, so populateLabels must assign
-			// a value of that kind for SelectedValue to match.
+			// The untyped column stores the member's name, such as "xbFtp", so populateLabels
+			// assigns that name for SelectedValue to match.
 			arrSource[1] = Avalaunch.keyboardType.xbFtp;
 
 			dsSource.Tables["table"].Rows.Add(arrSource);
@@ -183,9 +183,7 @@ namespace XConfigurator
 		}
 		private string getFileName()
 		{
-			openFileDialog.ShowDialog();
-
-			if(openFileDialog.FileName != "")
+			if(openFileDialog.ShowDialog() == DialogResult.OK)
 			{
 				string tmp = openFileDialog.FileName;
 
@@ -219,9 +217,7 @@ namespace XConfigurator
 
 		private string setFileName()
 		{
-			saveFileDialog.ShowDialog();
-
-			if(saveFileDialog.FileName != "")
+			if(saveFileDialog.ShowDialog() == DialogResult.OK)
 			{
 				string tmp = saveFileDialog.FileName;
 
@@ -418,13 +414,13 @@ namespace XConfigurator
 			tbUserSkinPath.Text							= avaConf.user_skin_path;
 			tbUserSkinFileName.Text						= avaConf.user_skin_fileName;
 
-			cbUserPreferencesKeyboardType.SelectedValue = avaConf.user_preferences_keyboardType;
+			cbUserPreferencesKeyboardType.SelectedValue = avaConf.user_preferences_keyboardType.ToString();
 			tbUserPreferencesIRRemoteSensitivity.Text	= avaConf.user_preferences_irRemoteSensitivity.ToString();
 			tbUserPreferencesWindowTransparency.Text	= avaConf.user_preferences_windowTransparency.ToString();
-			// This assignment matches against the Avalaunch.led values put in the idle combo by
+			// This assignment matches against the Avalaunch.led names put in the idle combo by
 			// populateIdleLedCombo.
-			cbUserPreferencesLedIdle.SelectedValue		= avaConf.user_preferences_led_idle;
-			cbUserPreferencesLedBusy.SelectedValue		= avaConf.user_preferences_led_busy;
+			cbUserPreferencesLedIdle.SelectedValue		= avaConf.user_preferences_led_idle.ToString();
+			cbUserPreferencesLedBusy.SelectedValue		= avaConf.user_preferences_led_busy.ToString();
 			chkbUserPreferencesScreenSaverEnabled.Checked = avaConf.user_preferences_screenSaver_enabled;
 			tbUserPreferencesScreenSaverDelay.Text		= avaConf.user_preferences_screenSaver_delay.ToString();
 			chkbUserPreferencesAPODEnabled.Checked		= avaConf.user_preferences_APODEnabled;
@@ -492,6 +488,132 @@ namespace XConfigurator
 
 			chkbUserLauncherVideoMode.Checked				= avaConf.user_launcher_videoMode_autoRegion;
 
+		}
+
+		/// <summary>
+		/// The mirror of populateLabels: every control goes back into its avaConf setting before a
+		/// write. Numbers have passed their Validating handlers, so they parse.
+		/// </summary>
+		private void populateAvaConf()
+		{
+			avaConf.clock_sntp_enabled	= chkbSntpEnabled.Checked;
+			avaConf.clock_sntp_server	= tbSntpServer.Text;
+			avaConf.clock_sntp_port		= Convert.ToInt32(tbSntpPort.Text);
+
+			avaConf.network_setup	= chkbNetworkSetup.Checked;
+			avaConf.network_type	= cbNetworkType.SelectedValue.ToString();
+			avaConf.network_ip		= tbNetworkIp.Text;
+			avaConf.network_subnet	= tbNetworkSubnet.Text;
+			avaConf.network_gateway	= tbNetworkGateway.Text;
+			avaConf.network_dns1	= tbNetworkDns1.Text;
+			avaConf.network_dns2	= tbNetworkDns2.Text;
+
+			avaConf.network_proxy_enabled	= chkbNetworkProxyEnabled.Checked;
+			avaConf.network_proxy_server	= tbNetworkProxyServer.Text;
+			avaConf.network_proxy_port		= Convert.ToInt32(tbNetworkProxyPort.Text);
+
+			avaConf.ftpServer_enabled			= chkbFtpEnabled.Checked;
+			avaConf.ftpServer_showRootFreeSpace	= chkbFtpShowRootFreeSpace.Checked;
+			avaConf.ftpServer_port				= Convert.ToInt32(tbFtpPort.Text);
+			avaConf.ftpServer_maxusers			= Convert.ToInt32(tbFtpMaxUsers.Text);
+
+			avaConf.quickstart_enableLastRun	= chkbQuickStartEnableLastRun.Checked;
+
+			avaConf.quickstart_rightTrigger_enabled		= chkbQuickStartRightTriggerEnabled.Checked;
+			avaConf.quickstart_rightTrigger_path		= tbQuickStartRightTriggerPath.Text;
+			avaConf.quickstart_rightTrigger_fileName	= tbQuickStartRightTriggerFileName.Text;
+
+			avaConf.quickstart_aButton_enabled	= chkbQuickStartAButtonEnabled.Checked;
+			avaConf.quickstart_aButton_path		= tbQuickStartAButtonPath.Text;
+			avaConf.quickstart_aButton_fileName	= tbQuickStartAButtonFileName.Text;
+
+			avaConf.quickstart_bButton_enabled	= chkbQuickStartBButtonEnabled.Checked;
+			avaConf.quickstart_bButton_path		= tbQuickStartBButtonPath.Text;
+			avaConf.quickstart_bButton_fileName	= tbQuickStartBButtonFileName.Text;
+
+			avaConf.quickstart_xButton_enabled	= chkbQuickStartXButtonEnabled.Checked;
+			avaConf.quickstart_xButton_path		= tbQuickStartXButtonPath.Text;
+			avaConf.quickstart_xButton_fileName	= tbQuickStartXButtonFileName.Text;
+
+			avaConf.quickstart_yButton_enabled	= chkbQuickStartYButtonEnabled.Checked;
+			avaConf.quickstart_yButton_path		= tbQuickStartYButtonPath.Text;
+			avaConf.quickstart_yButton_fileName	= tbQuickStartYButtonFileName.Text;
+
+			avaConf.user_name			= tbUserName.Text;
+			avaConf.user_password		= tbUserPassword.Text;
+			avaConf.user_skin_name		= tbUserSkinName.Text;
+			avaConf.user_skin_path		= tbUserSkinPath.Text;
+			avaConf.user_skin_fileName	= tbUserSkinFileName.Text;
+
+			avaConf.user_preferences_keyboardType			= (Avalaunch.keyboardType)Enum.Parse(typeof(Avalaunch.keyboardType), cbUserPreferencesKeyboardType.SelectedValue.ToString());
+			avaConf.user_preferences_irRemoteSensitivity	= Convert.ToInt32(tbUserPreferencesIRRemoteSensitivity.Text);
+			avaConf.user_preferences_windowTransparency		= Convert.ToInt32(tbUserPreferencesWindowTransparency.Text);
+			avaConf.user_preferences_led_idle				= (Avalaunch.led)Enum.Parse(typeof(Avalaunch.led), cbUserPreferencesLedIdle.SelectedValue.ToString());
+			avaConf.user_preferences_led_busy				= (Avalaunch.led)Enum.Parse(typeof(Avalaunch.led), cbUserPreferencesLedBusy.SelectedValue.ToString());
+			avaConf.user_preferences_screenSaver_enabled	= chkbUserPreferencesScreenSaverEnabled.Checked;
+			avaConf.user_preferences_screenSaver_delay		= Convert.ToInt32(tbUserPreferencesScreenSaverDelay.Text);
+			avaConf.user_preferences_APODEnabled			= chkbUserPreferencesAPODEnabled.Checked;
+			avaConf.user_launcher_icons_display				= chkbUserLauncherIconDisplay.Checked;
+			avaConf.user_launcher_icons_rotate				= chkbUserLauncherIconRotate.Checked;
+			avaConf.user_launcher_icons_overRide			= chkbUserLauncherIconOverride.Checked;
+			avaConf.user_launcher_audioPlayer_enabled		= chkbUserLauncherAudioPlayerEnabled.Checked;
+			avaConf.user_launcher_audioPlayer_path			= tbUserLauncherAudioPlayerPath.Text;
+			avaConf.user_launcher_moviePlayer_enabled		= chkbUserLauncherMoviePlayerEnabled.Checked;
+			avaConf.user_launcher_moviePlayer_path			= tbUserLauncherMoviePlayerPath.Text;
+
+			avaConf.user_irc_font_name	= tbUserIrcFontName.Text;
+			avaConf.user_irc_font_size	= Convert.ToInt32(tbUserIrcFontSize.Text);
+			avaConf.user_irc_server		= tbUserIrcServer.Text;
+			avaConf.user_irc_nick		= tbUserIrcNick.Text;
+			avaConf.user_irc_altNick	= tbUserIrcAltNick.Text;
+
+			avaConf.user_telnet_font_name	= tbUserTelnetFontName.Text;
+			avaConf.user_telnet_font_size	= Convert.ToInt32(tbUserTelnetFontSize.Text);
+			avaConf.user_telnet_server		= tbUserTelnetServer.Text;
+
+			avaConf.user_sound_backGroundMusic_enabled	= chkbUserSoundBackgroundMusicEnabled.Checked;
+			avaConf.user_sound_backGroundMusic_path		= tbUserSoundPath.Text;
+
+			avaConf.user_menu_font_name	= tbUserMenuFontName.Text;
+			avaConf.user_menu_font_size	= Convert.ToInt32(tbUserMenuFontSize.Text);
+
+			avaConf.user_menu_mediaPlayer_name	= tbUserMenuMediaPlayerName.Text;
+			avaConf.user_menu_mediaPlayer_path	= tbUserMenuMediaPlayerPath.Text;
+
+			avaConf.user_menu_games_name			= tbUserMenuGamesName.Text;
+			avaConf.user_menu_games_path1_scanLevel	= Convert.ToInt32(tbUserMenuGamesPath1ScanLevel.Text);
+			avaConf.user_menu_games_path1_path		= tbUserMenuGamesPath1.Text;
+			avaConf.user_menu_games_path2_scanLevel	= Convert.ToInt32(tbUserMenuGamesPath2ScanLevel.Text);
+			avaConf.user_menu_games_path2_path		= tbUserMenuGamesPath2.Text;
+
+			avaConf.user_menu_apps_name				= tbUserMenuAppsName.Text;
+			avaConf.user_menu_apps_path1_scanLevel	= Convert.ToInt32(tbUserMenuAppsPath1ScanLevel.Text);
+			avaConf.user_menu_apps_path1_path		= tbUserMenuAppsPath1.Text;
+			avaConf.user_menu_apps_path2_scanLevel	= Convert.ToInt32(tbUserMenuAppsPath2ScanLevel.Text);
+			avaConf.user_menu_apps_path2_path		= tbUserMenuAppsPath2.Text;
+
+			avaConf.user_menu_emuls_name			= tbUserMenuEmulsName.Text;
+			avaConf.user_menu_emuls_path1_scanLevel	= Convert.ToInt32(tbUserMenuEmulsPath1ScanLevel.Text);
+			avaConf.user_menu_emuls_path1_path		= tbUserMenuEmulsPath1.Text;
+			avaConf.user_menu_emuls_path2_scanLevel	= Convert.ToInt32(tbUserMenuEmulsPath2ScanLevel.Text);
+			avaConf.user_menu_emuls_path2_path		= tbUserMenuEmulsPath2.Text;
+
+			avaConf.user_menu_settings_enabled		= chkbUserMenuSettingsEnabled.Checked;
+			avaConf.user_menu_telnet_enabled		= chkbUserMenuTelnetEnabled.Checked;
+			avaConf.user_menu_irc_enabled			= chkbUserMenuIrcEnabled.Checked;
+			avaConf.user_menu_fileManager_enabled	= chkbUserMenuFileManagerEnabled.Checked;
+			avaConf.user_menu_restart_enabled		= chkbUserMenuRestartEnabled.Checked;
+			avaConf.user_menu_shutdown_enabled		= chkbUserMenuShutdownEnabled.Checked;
+
+			avaConf.user_sound_backGroundMusic_cdda		= chkbUserSoundBackgroundMusicCDDA.Checked;
+			avaConf.user_sound_backGroundMusic_cdmp3	= chkbUserSoundBackgroundMusicCDMP3.Checked;
+
+			avaConf.user_newsfeed_enabled	= chkbUserNewsfeedEnabled.Checked;
+			avaConf.user_newsfeed_source1	= tbUserNewsfeedURL1.Text;
+			avaConf.user_newsfeed_source2	= tbUserNewsfeedURL2.Text;
+			avaConf.user_newsfeed_source3	= tbUserNewsfeedURL3.Text;
+
+			avaConf.user_launcher_videoMode_autoRegion	= chkbUserLauncherVideoMode.Checked;
 		}
 
 		private bool validateInt(string toValidate)

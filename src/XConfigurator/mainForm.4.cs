@@ -65,9 +65,20 @@ namespace XConfigurator
 		/// </summary>
 		private void save_Click(object sender, System.EventArgs e)
 		{
-			fileName = setFileName();
-			avaConf.write(fileName);
-			populateLabels();     
+			try
+			{
+				fileName = setFileName();
+				populateAvaConf();
+				avaConf.write(fileName);
+				populateLabels();     
+			}
+			catch(Exception ex)
+			{
+				if(ex.Message != "Cancel Pressed")
+				{
+					MessageBox.Show(ex.Message);
+				}
+			}
 		}
 
 		private void about_Click(object sender, System.EventArgs e)
@@ -336,6 +347,7 @@ namespace XConfigurator
 				// The local copy is written first and then uploaded under the same path, so a
 				// failed upload still leaves avalaunch.xml beside the executable overwritten.
 				string currDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
+				populateAvaConf();
 				avaConf.write(currDir+"\\avalaunch.xml");
 				FtpClient ftpc = new FtpClient();
 				ftpc.Server = this.tbXboxIP.Text;
@@ -531,6 +543,7 @@ namespace XConfigurator
 			string currDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
 			// Saving to the template also switches the current fileName to template.xml.
 			fileName = currDir + "\\template.xml";
+			populateAvaConf();
 			avaConf.write(fileName);
 			
 		}

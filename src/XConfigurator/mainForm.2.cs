@@ -900,11 +900,13 @@ namespace XConfigurator
 			this.btFtpReboot.Size = new System.Drawing.Size(92, 23);
 			this.btFtpReboot.TabIndex = 35;
 			this.btFtpReboot.Text = "Reboot Xbox";
+			this.btFtpReboot.Click += new System.EventHandler(this.btFtpReboot_Click);
 			this.btFtpShutdown.Location = new System.Drawing.Point(54, 64);
 			this.btFtpShutdown.Name = "btFtpShutdown";
 			this.btFtpShutdown.Size = new System.Drawing.Size(92, 23);
 			this.btFtpShutdown.TabIndex = 36;
 			this.btFtpShutdown.Text = "Shutdown Xbox";
+			this.btFtpShutdown.Click += new System.EventHandler(this.btFtpShutdown_Click);
 			this.tpUser.Controls.Add(this.gbTelnet);
 			this.tpUser.Controls.Add(this.gbUser);
 			this.tpUser.Controls.Add(this.gbIrc);

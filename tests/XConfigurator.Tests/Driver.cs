@@ -55,9 +55,9 @@ namespace XConfigurator.Tests
 			typeof(mainForm).GetMethod(method, Private).Invoke(Form, args);
 		}
 
-		public void Click(string handler)
+		public void Click(string button)
 		{
-			Call(handler, Form, EventArgs.Empty);
+			Get<Button>(button).PerformClick();
 		}
 
 		public void Toolbar(int index)

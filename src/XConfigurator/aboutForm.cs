@@ -174,7 +174,7 @@ namespace XConfigurator
 		{
 			// The dialog has no border or control box, so this button is the only close control
 			// drawn on it.
-			ActiveForm.Close();
+			Close();
 		}
 
 		private void llblJalmetroEmail_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)

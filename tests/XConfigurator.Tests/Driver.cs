@@ -27,6 +27,11 @@ namespace XConfigurator.Tests
 		/// The texts of the message boxes shown, and the type names of the other dialogs closed.
 		/// </summary>
 		public readonly List<string> Messages = new List<string>();
+		/// <summary>
+		/// Set, it answers the modal dialogs other than file dialogs and message boxes, which are
+		/// otherwise closed by the driver.
+		/// </summary>
+		public Action<Form> AnswerOther;
 		readonly Timer timer = new Timer { Interval = 100 };
 		bool acceptFile;
 
@@ -42,7 +47,12 @@ namespace XConfigurator.Tests
 
 		public T Get<T>(string field)
 		{
-			return (T)typeof(mainForm).GetField(field, Private).GetValue(Form);
+			return Get<T>(Form, field);
+		}
+
+		public static T Get<T>(Form form, string field)
+		{
+			return (T)form.GetType().GetField(field, Private).GetValue(form);
 		}
 
 		public TextBox Box(string field)
@@ -102,6 +112,11 @@ namespace XConfigurator.Tests
 					continue;
 				}
 				FieldInfo text = f.GetType().GetField("msgbox_text", Private);
+				if (text == null && AnswerOther != null)
+				{
+					AnswerOther(f);
+					continue;
+				}
 				Messages.Add(text != null ? (string)text.GetValue(f) : f.GetType().FullName);
 				f.Close();
 			}

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -25,12 +27,29 @@ namespace XConfigurator.Tests
 		}
 
 		[Fact]
-		public void AboutOpensFromTheToolbar()
+		public void AboutOpensFromTheToolbarAndItsOkClosesOnlyTheDialog()
 		{
 			using (Driver d = new Driver())
 			{
+				List<Form> shown = new List<Form>();
+				// A second sighting means Ok left the dialog open; closing it then ends the wait.
+				d.AnswerOther = f =>
+				{
+					shown.Add(f);
+					if (shown.Count == 1)
+					{
+						Driver.Get<Button>(f, "btClose").PerformClick();
+					}
+					else
+					{
+						f.Close();
+					}
+				};
 				d.Toolbar(7);
-				Assert.Equal(new[] { typeof(aboutForm).FullName }, d.Messages);
+				Assert.IsType<aboutForm>(Assert.Single(shown));
+				Assert.False(shown[0].Visible);
+				Assert.True(d.Form.Visible);
+				Assert.Contains(d.Form, Application.OpenForms.Cast<Form>());
 			}
 		}
 	}

@@ -2,6 +2,7 @@
 // registry serves: only the members mainForm.4.cs calls, each handing the FTP work on to FluentFTP.
 using System;
 using System.IO;
+using System.Reflection;
 using FluentFTP;
 using FluentFTP.Exceptions;
 
@@ -48,15 +49,15 @@ namespace FtpClient
 		}
 
 		/// <summary>
-		/// Fetches remoteFile from the current remote directory into a file of the same name in the
-		/// current working directory.
+		/// Fetches remoteFile from the current remote directory into a file of the same name beside
+		/// the running executable, where the form reads it.
 		/// </summary>
 		public void Download(string remoteFile, bool resume)
 		{
 			Run(() =>
 			{
 				client.Config.DownloadDataType = BinaryMode ? FtpDataType.Binary : FtpDataType.ASCII;
-				FtpStatus status = client.DownloadFile(Path.Combine(Directory.GetCurrentDirectory(), remoteFile), remoteFile, resume ? FtpLocalExists.Resume : FtpLocalExists.Overwrite);
+				FtpStatus status = client.DownloadFile(Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), remoteFile), remoteFile, resume ? FtpLocalExists.Resume : FtpLocalExists.Overwrite);
 				if (status == FtpStatus.Failed)
 				{
 					throw new FtpException("Download of " + remoteFile + " failed");

@@ -159,6 +159,9 @@ namespace XConfigurator.Tests
 			avalaunch served = new avalaunch();
 			served.user_irc_server = "irc.example.net";
 			served.write(console.ServedFile);
+			// Started from another folder, the download still has to land where the form reads it.
+			File.Delete(Path.Combine(Driver.AppDir, "avalaunch.xml"));
+			Directory.SetCurrentDirectory(Path.GetTempPath());
 
 			d.Toolbar(3);
 			Assert.Equal("irc.example.net", d.Box("tbUserIrcServer").Text);

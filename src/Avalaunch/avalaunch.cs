@@ -156,11 +156,13 @@ namespace Avalaunch
 			XmlTextReader reader = new XmlTextReader( fileName );
 			// With no resolver, DTDs and external entities referenced by the file are not fetched.
 			reader.XmlResolver = null;
-			XPathDocument doc = new XPathDocument( reader );
-			reader.Close();
+			XPathDocument doc;
+			try { doc = new XPathDocument( reader ); } finally { reader.Close(); }
 			XPathNavigator nav = doc.CreateNavigator();
 			XPathNodeIterator iter = nav.Select( node );
-			iter.MoveNext();
+			if( !iter.MoveNext() ) {
+				throw new Exception( "Node '" + node + "' does not exist" );
+			}
 
 			// Value is the concatenated text of the node and all its descendants, so this only
 			// suits leaf elements. The document is rebuilt from the file on every call.
@@ -170,8 +172,8 @@ namespace Avalaunch
 		private string _GetAttributeValue( string fileName, string node, string attribute ) {
 			XmlTextReader reader = new XmlTextReader( fileName );
 			reader.XmlResolver = null;
-			XPathDocument doc = new XPathDocument( reader );
-			reader.Close();
+			XPathDocument doc;
+			try { doc = new XPathDocument( reader ); } finally { reader.Close(); }
 			XPathNavigator nav = doc.CreateNavigator();
 			XPathNodeIterator iter = nav.Select( node );
 			iter.MoveNext();
@@ -560,7 +562,7 @@ namespace Avalaunch
 				string s1 = null;
 				s1 = "Bad XML file format, don't use regular XML file, generate a blank one from the application, then modify it to your needs.";
 				// The fixed prefix is joined directly to the original message with no separator.
-				throw new Exception( s1 + e1.Message, e1.InnerException );
+				throw new Exception( s1 + e1.Message, e1 );
 			}
 		}
 

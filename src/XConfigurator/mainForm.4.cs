@@ -299,10 +299,10 @@ namespace XConfigurator
 				ftpc.ChangeDir(this.tbXboxPath.Text);
 				ftpc.Download(this.tbXboxFileName.Text,false);
 				ftpc.Close();
-				// The download lands beside the executable, so the file read next is always
-				// avalaunch.xml there, whatever name tbXboxFileName holds.
+				// The download lands beside the executable under the name tbXboxFileName holds, and
+				// that file is read next.
 				string currDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
-				avaConf.Read(currDir + "\\avalaunch.xml");
+				avaConf.Read(currDir + "\\" + this.tbXboxFileName.Text);
 				populateLabels(); 
 				
 				// These boxes and toolbar buttons 4 to 6 are enabled only after a successful read,
@@ -345,10 +345,11 @@ namespace XConfigurator
 			try
 			{
 				// The local copy is written first and then uploaded under the same path, so a
-				// failed upload still leaves avalaunch.xml beside the executable overwritten.
+				// failed upload still leaves the file named in tbXboxFileName beside the executable
+				// overwritten.
 				string currDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
 				populateAvaConf();
-				avaConf.write(currDir+"\\avalaunch.xml");
+				avaConf.write(currDir+"\\"+this.tbXboxFileName.Text);
 				FtpClient ftpc = new FtpClient();
 				ftpc.Server = this.tbXboxIP.Text;
 				ftpc.Username = tbXboxUserName.Text;
@@ -357,7 +358,7 @@ namespace XConfigurator
 				// the console.
 				ftpc.BinaryMode = false;
 				ftpc.ChangeDir(this.tbXboxPath.Text);
-				ftpc.Upload(currDir+"\\avalaunch.xml", false);
+				ftpc.Upload(currDir+"\\"+this.tbXboxFileName.Text, false);
 				ftpc.Close();
 				// Reboot or shutdown runs only after the upload and Close finish without throwing,
 				// each over a fresh connection.
@@ -380,8 +381,8 @@ namespace XConfigurator
 		private void btReload_Click(object sender, System.EventArgs e)
 		{
 			string currDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
-			// Each field reopens and parses config.xml; a missing file or node throws out of this
-			// handler.
+			// Each field reopens and parses config.xml; a missing file throws out of this handler,
+			// a missing node gives an empty string.
 			tbXboxIP.Text = readXml(currDir + "\\config.xml","/config/xboxip");
 			tbXboxUserName.Text = readXml(currDir + "\\config.xml","/config/xboxuser");
 			tbXboxPassword.Text = readXml(currDir + "\\config.xml","/config/xboxpass");
@@ -435,9 +436,8 @@ namespace XConfigurator
 				System.Xml.XPath.XPathNavigator nav = xpathdoc.CreateNavigator();
 				System.Xml.XPath.XPathNodeIterator ite = nav.Select(node);
 				// If nothing matches, MoveNext returns false and Current does not point at a
-				// match.
-				ite.MoveNext();
-				return ite.Current.Value.Trim(trimChars.ToCharArray());
+				// match, so an empty string is returned.
+				return ite.MoveNext() ? ite.Current.Value.Trim(trimChars.ToCharArray()) : "";
 			}
 		}
 

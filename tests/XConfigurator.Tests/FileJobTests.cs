@@ -102,12 +102,19 @@ namespace XConfigurator.Tests
 			d.PickFile(broken);
 			d.Toolbar(2);
 
+			string noLanguage = NewFile("avalaunch.xml");
+			new avalaunch().write(noLanguage);
+			File.WriteAllText(noLanguage, File.ReadAllText(noLanguage).Replace("<language> </language>", ""));
+			d.PickFile(noLanguage);
+			d.Toolbar(2);
+
 			d.PickFile(null);
 			d.Toolbar(2);
 
-			Assert.Equal(2, d.Messages.Count);
+			Assert.Equal(3, d.Messages.Count);
 			Assert.Equal("Invalid File Name, only avalaunch.xml can be loaded", d.Messages[0]);
 			Assert.StartsWith("Bad XML file format", d.Messages[1]);
+			Assert.EndsWith("Node '/avalaunch/language' does not exist", d.Messages[2]);
 			Assert.False(d.Get<GroupBox>("gbSntp").Enabled);
 		}
 

@@ -1,5 +1,5 @@
 // Replacement for the outside FTP client library that XConfigurator was written against, which no
-// registry serves: only the members mainForm.4.cs calls, each handing the FTP work on to FluentFTP.
+// registry serves: only the members mainForm.ToolbarAndFtp.cs calls, each handing the FTP work on to FluentFTP.
 using System;
 using System.IO;
 using System.Reflection;

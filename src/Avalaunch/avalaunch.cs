@@ -505,25 +505,21 @@ namespace Avalaunch
 				user_menu_font_size = _ConvertorInt( _GetAttributeValue( fileName, "/avalaunch/user/menu/font", "size" ).Trim(newlines.ToCharArray()) );
 				// When the media player item or a menu list is absent, s becomes null and the
 				// indexing below throws. That failure then surfaces with the bad format message.
-				string[] s = new string[2];
-				s = _GetMediaPlayer( fileName );
+				string[] s = _GetMediaPlayer( fileName );
 				user_menu_mediaPlayer_name = s[0];
 				user_menu_mediaPlayer_path = s[1];
-				s = new string[5];
 				s = _GetMenu( fileName, "Games" );
 				user_menu_games_name = s[0];
 				user_menu_games_path1_scanLevel = _ConvertorInt( s[1] );
 				user_menu_games_path1_path = s[2];
 				user_menu_games_path2_scanLevel = _ConvertorInt( s[3] );
 				user_menu_games_path2_path = s[4];
-				s = new string[5];
 				s = _GetMenu( fileName, "Applications" );
 				user_menu_apps_name = s[0];
 				user_menu_apps_path1_scanLevel = _ConvertorInt( s[1] );
 				user_menu_apps_path1_path = s[2];
 				user_menu_apps_path2_scanLevel = _ConvertorInt( s[3] );
 				user_menu_apps_path2_path = s[4];
-				s = new string[5];
 				s = _GetMenu( fileName, "Emulators" );
 				user_menu_emuls_name = s[0];
 				user_menu_emuls_path1_scanLevel = _ConvertorInt( s[1] );
@@ -549,18 +545,16 @@ namespace Avalaunch
 				user_sound_backGroundMusic_cdda = _Convertor( _GetAttributeValue( fileName, "/avalaunch/user/sound/backgroundmusic", "cdda" ).Trim(newlines.ToCharArray()) );
 				user_sound_backGroundMusic_cdmp3 = _Convertor( _GetAttributeValue( fileName, "/avalaunch/user/sound/backgroundmusic", "cdmp3" ).Trim(newlines.ToCharArray()) );
 				user_newsfeed_enabled = _Convertor( _GetAttributeValue( fileName, "/avalaunch/user/newsfeed", "enabled" ).Trim(newlines.ToCharArray()) );
-				string[] n = new string[3];
 				// A file without a newsfeed element makes n null, and the indexing below throws
 				// into the catch block.
-				n = _GetnewsfeedSources( fileName );
+				string[] n = _GetnewsfeedSources( fileName );
 				user_newsfeed_source1 = n[0];
 				user_newsfeed_source2 = n[1];
 				user_newsfeed_source3 = n[2];
 				user_launcher_videoMode_autoRegion = _Convertor( _GetAttributeValue( fileName, "/avalaunch/user/launcher/videomode", "autoregion" ).Trim(newlines.ToCharArray()) );
 			}
 			catch( Exception e1 ) {
-				string s1 = null;
-				s1 = "Bad XML file format, don't use regular XML file, generate a blank one from the application, then modify it to your needs.";
+				string s1 = "Bad XML file format, don't use regular XML file, generate a blank one from the application, then modify it to your needs.";
 				// The fixed prefix is joined directly to the original message with no separator.
 				throw new Exception( s1 + e1.Message, e1 );
 			}

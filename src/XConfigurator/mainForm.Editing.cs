@@ -636,13 +636,10 @@ namespace XConfigurator
 		{
 			try
 			{
-				string [] test = null;
-				string pattern = ".";
-
 				// Splitting on '.' must give exactly four parts. "1.2.3" or "1.2.3.4.5" fails the
 				// length test, and an empty part such as "1..2.3" makes Convert.ToInt32 throw,
 				// which the catch turns into false.
-				test = toValidate.Split(pattern.ToCharArray());
+				string [] test = toValidate.Split('.');
 
 				if(test.Length == 4)
 				{
